@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class Figure : MonoBehaviour {
+	private bool figureToRight = true;
+	private float worldScreenHeight;
+	private float worldScreenWidth;
+	private float figureWidth;
+
+	void Start () {
+		worldScreenHeight = Camera.main.orthographicSize * 2;
+		worldScreenWidth = worldScreenHeight / Screen.height * Screen.width;
+
+		transform.position = new Vector2(0f, worldScreenHeight / 16);
+		
+		figureWidth = GetComponent<SpriteRenderer> ().bounds.size.x;					
+	}	
+
+	public void Rotate(int level){	
+		float newLevel;
+		if (level <= 20)
+			newLevel = (float)level / 2;
+		else
+			newLevel = 10;
+
+		transform.Rotate (0, 0, newLevel);
+	}
+
+	public void Move(int level){
+
+		setDirection();
+
+		float newLevel;
+		if (level <= 20)
+			newLevel = 0.1f * level;
+		else
+			newLevel = 2;
+
+		if(figureToRight)
+			newLevel *= Time.deltaTime;
+		else newLevel = newLevel * Time.deltaTime * -1;			
+
+		transform.position = new Vector3(transform.position.x + newLevel, transform.position.y, transform.position.z);
+	}
+
+	void setDirection (){				
+
+		if (figureToRight) {
+			if (transform.position.x + figureWidth > worldScreenWidth / 2) {
+				figureToRight = false;			
+			}
+		} else if (transform.position.x - figureWidth < worldScreenWidth / 2 * -1) {
+			figureToRight = true;
+		}
+	}
+}
