@@ -32,7 +32,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static void Destroy (Object obj) { Engine.Remove ((GameObject)obj); }
+		public static void Destroy (Object obj) { Engine.Remove (obj as GameObject ?? ((Component)obj).gameObject); }
 
 		public static void DontDestroyOnLoad (Object target) { (target as GameObject ?? ((Component)target).gameObject).persistent = true; }
 
