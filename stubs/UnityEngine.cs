@@ -64,7 +64,7 @@ namespace UnityEngine
 		{
 			T component = new T { gameObject = this };
 			components.Add (component);
-			if (Engine.objects.Contains (this) && component is MonoBehaviour) Engine.Send ((MonoBehaviour)(Component)component, "Awake");	//prefabs wake when instantiated
+			if (component is MonoBehaviour behaviour && Engine.objects.Contains (this)) Engine.Send (behaviour, "Awake");	//prefabs wake when instantiated
 			return component;
 		}
 
