@@ -168,12 +168,10 @@ public class Level : MonoBehaviour
 		if(nextCapsule == 10) CreateCapsule();														//capsule every 10 score
 
 		if((score % 50 == 0 && score >= 100) || score >= 300) {
-			Color[] array = colors;
 			System.Random randomGenerator = new System.Random();
-			array = array
+			colors = colors
 				.OrderBy(x => randomGenerator.Next(1, 4))
-				.ToArray();
-			colors = array;																			//rearange color order sometimes
+				.ToArray();																			//rearange color order sometimes
 		}
 	}
 
