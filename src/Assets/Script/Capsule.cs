@@ -42,7 +42,7 @@ public class Capsule : MonoBehaviour
 								}
 						}
 			
-		return position [Random.Range (0, 18)];
+		return position [Random.Range (0, position.Length)];
 	}
 
 	void OnTriggerEnter2D(Collider2D target){

@@ -38,6 +38,6 @@ public class Sphere : MonoBehaviour {
 
 	Color GetRandomColor(){
 		Color[] colors = { Color.red, new Color(0,0.8f,0), new Color(0,0.5f,1f), Color.yellow };	//game colors
-		return colors[Random.Range(0,4)];
+		return colors[Random.Range(0, colors.Length)];
 	}
 }
