@@ -96,7 +96,7 @@ public class Level : MonoBehaviour
 
 		if(!gameover) {																						//ingame
 			bool validClick = false;																		//validaty of click
-			int jumpS = 0;																					//count jumps of the same color
+			int jumps = 0;																					//count jumps of the same color
 			GUI.skin.button.normal.background = texture;													//Texture as btn color
 
 			if(buttonsEnabled) {																			//btn clickable
@@ -108,7 +108,7 @@ public class Level : MonoBehaviour
 							if(ball.renderer.material.color == colors[i]) {
 								ball.GetComponent<Sphere>().Jump(level);
 								colorsCount[i] += 1;													//color count
-								jumpS++;
+								jumps++;
 							}
 						}
 						validClick = true;
@@ -119,8 +119,8 @@ public class Level : MonoBehaviour
 			GUI.color = Color.white;
 			GUI.Label (new Rect (0, Screen.height / 40, Screen.width, Screen.height), score.ToString(), style);	//Current Score
 
-			if(jumpS > 0) { 															//validate score plus
-				for (int i = 1; i <= jumpS; i++) {										//multiple score
+			if(jumps > 0) { 															//validate score plus
+				for (int i = 1; i <= jumps; i++) {										//multiple score
 					ScoreUp();
 				}
 			} else if(validClick) StartCoroutine (WaitForButtons (0.25f));													//if click invalid, wait for btns
