@@ -16,30 +16,30 @@ public class Figure : MonoBehaviour {
 	}	
 
 	public void Rotate(int level){	
-		float newLevel;
+		float speed;
 		if (level <= 20)
-			newLevel = (float)level / 2;
+			speed = (float)level / 2;
 		else
-			newLevel = 10;
+			speed = 10;
 
-		transform.Rotate (0, 0, newLevel);
+		transform.Rotate (0, 0, speed);
 	}
 
 	public void Move(int level){
 
 		setDirection();
 
-		float newLevel;
+		float speed;
 		if (level <= 20)
-			newLevel = 0.1f * level;
+			speed = 0.1f * level;
 		else
-			newLevel = 2;
+			speed = 2;
 
 		if(figureToRight)
-			newLevel *= Time.deltaTime;
-		else newLevel = newLevel * Time.deltaTime * -1;			
+			speed *= Time.deltaTime;
+		else speed = speed * Time.deltaTime * -1;			
 
-		transform.position = new Vector3(transform.position.x + newLevel, transform.position.y, transform.position.z);
+		transform.position = new Vector3(transform.position.x + speed, transform.position.y, transform.position.z);
 	}
 
 	void setDirection (){				
